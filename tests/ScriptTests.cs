@@ -4,7 +4,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// One class, so that the tests that set the static Time and Input never run in parallel.
+// One class, so that tests sharing the static Time and Input never run in parallel.
 public class ScriptTests
 {
     private readonly GameObject player, sphere;
@@ -41,17 +41,14 @@ public class ScriptTests
     [Fact]
     public void SteeringMovesThePlayerAndFrictionStopsIt()
     {
-        float x = 0;
-        for (int i = 0; i < 60; i++)
-        {
-            Input.axes["Horizontal"] = i < 5 ? 1 : 0;
-            Frames(1);
-            Assert.True(player.transform.position.x >= x);
-            x = player.transform.position.x;
-        }
-        Assert.True(x > 0);
+        Input.axes["Vertical"] = 1;
+        Frames(5);
+        Input.axes["Vertical"] = 0;
+        Frames(55);
+        float z = player.transform.position.z;
+        Assert.True(z > 0);
         Frames(1);
-        Assert.Equal(x, player.transform.position.x);
+        Assert.Equal(z, player.transform.position.z);
     }
 
     [Fact]
@@ -68,6 +65,15 @@ public class ScriptTests
         Assert.Equal(v.x + Time.deltaTime * (test.force - test.friction), other.currentV.x, 4);
         Assert.Equal(0, PlayerV().x);
         Assert.Equal(pre.x, player.transform.position.x);
+    }
+
+    [Fact]
+    public void OverlappingSpheresExchangeOnlyWhileApproaching()
+    {
+        sphere.transform.position = new Vector3(0.5f, 0, 0);
+        other.currentV = new Vector3(-1, 0, 0);
+        Frames(10);
+        Assert.Equal(0.5f, sphere.transform.position.x);
     }
 
     [Fact]

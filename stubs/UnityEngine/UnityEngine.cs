@@ -7,7 +7,7 @@ namespace UnityEngine;
 
 public struct Vector3
 {
-    public static readonly Vector3 zero = new Vector3(0, 0, 0);
+    public static readonly Vector3 zero = new Vector3();
     public float x, y, z;
 
     public Vector3(float x, float y, float z)
@@ -33,8 +33,17 @@ public struct Vector3
 
     public static float Distance(Vector3 a, Vector3 b)
     {
-        Vector3 d = a + -1 * b;
-        return MathF.Sqrt(d.x * d.x + d.y * d.y + d.z * d.z);
+        return MathF.Sqrt(Dot(a - b, a - b));
+    }
+
+    public static float Dot(Vector3 a, Vector3 b)
+    {
+        return a.x * b.x + a.y * b.y + a.z * b.z;
+    }
+
+    public static Vector3 operator -(Vector3 a, Vector3 b)
+    {
+        return a + -1 * b;
     }
 
     public static Vector3 operator +(Vector3 a, Vector3 b)
@@ -96,7 +105,6 @@ public class GameObject
         return (T)components.Find(c => c is T);
     }
 
-    // Calls that method, private too, on each component, as the engine calls Start and Update.
     public void SendMessage(string methodName)
     {
         foreach (MonoBehaviour component in components)
@@ -113,7 +121,6 @@ public static class Time
 
 public static class Input
 {
-    // Each axis's value, set by the start; 0 where unset.
     public static Dictionary<string, float> axes = new Dictionary<string, float>();
 
     public static float GetAxis(string axisName)

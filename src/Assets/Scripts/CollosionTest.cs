@@ -33,7 +33,7 @@ public class CollosionTest: MonoBehaviour
             OtherSphere other_sphere = other.GetComponent<OtherSphere>();
             Vector3 otherpos = other.transform.position;
 
-            if (Vector3.Distance(cur, otherpos) < 0.5 + other_sphere.radius)
+            if (Vector3.Distance(cur, otherpos) < 0.5 + other_sphere.radius && Vector3.Dot(preV - other_sphere.currentV, otherpos - cur) > 0)
             {
                 Debug.Log("碰撞发生!");
 
