@@ -14,10 +14,10 @@ public class CollosionTest: MonoBehaviour
     void Update()
     {
         Vector3 deltaPreV = -Time.deltaTime * friction * preV.normalized;
-        Vector3 tempduo = preV + deltaPreV;
-        if (tempduo.x * preV.x <= 0) { deltaPreV.x = -preV.x; }
-        if (tempduo.y * preV.y <= 0) { deltaPreV.y = -preV.y; }
-        if (tempduo.z * preV.z <= 0) { deltaPreV.z = -preV.z; }
+        Vector3 tempv = preV + deltaPreV;
+        if (tempv.x * preV.x <= 0) { deltaPreV.x = -preV.x; }
+        if (tempv.y * preV.y <= 0) { deltaPreV.y = -preV.y; }
+        if (tempv.z * preV.z <= 0) { deltaPreV.z = -preV.z; }
         float horizontalValue = Input.GetAxis("Horizontal");
         float verticalValue = Input.GetAxis("Vertical");
         Vector3 direction = new Vector3(horizontalValue, 0, verticalValue);
