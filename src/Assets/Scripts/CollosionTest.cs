@@ -24,9 +24,9 @@ public class CollosionTest: MonoBehaviour
         direction.Normalize();
         Vector3 F = force * direction;
         Vector3 pre = transform.position;
-        Vector3 deltaperv = (preV + Time.deltaTime * F + deltaPreV);
-        transform.Translate((deltaperv + preV) * Time.deltaTime / 2);
-        preV = deltaperv;
+        Vector3 newV = (preV + Time.deltaTime * F + deltaPreV);
+        transform.Translate((newV + preV) * Time.deltaTime / 2);
+        preV = newV;
         Vector3 cur = transform.position;
         if (other != null)
         {            // 另一个小球的速度更新，碰撞代码
@@ -56,14 +56,14 @@ public class CollosionTest: MonoBehaviour
             if (cur.x <= WallLeftx + 0.5 || cur.x >= WallRightx - 0.5)
             {
                 Debug.Log("碰撞发生!");
-                deltaperv.x *= -1;
+                newV.x *= -1;
                 preV.x *= -1;
                 transform.position = pre;
             }
             if (cur.z <= WallBottomz + 0.5 || cur.z >= WallTopz - 0.5)
             {
                 Debug.Log("碰撞发生!");
-                deltaperv.z *= -1;
+                newV.z *= -1;
                 preV.z *= -1;
                 transform.position = pre;
             }

@@ -32,9 +32,9 @@ public class OtherSphere : MonoBehaviour
             deltaV.z = -currentV.z;
         }
         Vector3 pre = transform.position;
-        Vector3 deltaperv = (currentV + deltaV);
-        transform.Translate((deltaperv + currentV) * Time.deltaTime / 2);
-        currentV = deltaperv;
+        Vector3 newV = (currentV + deltaV);
+        transform.Translate((newV + currentV) * Time.deltaTime / 2);
+        currentV = newV;
         Vector3 cur = transform.position;
         // 墙壁碰撞代码
         if (WallLeft != null && WallRight != null && WallBottom != null && WallTop != null)
@@ -46,14 +46,14 @@ public class OtherSphere : MonoBehaviour
             if (cur.x <= WallLeftx + radius || cur.x >= WallRightx - radius)
             {
                 Debug.Log("碰撞发生!");
-                deltaperv.x *= -1;
+                newV.x *= -1;
                 currentV.x *= -1;
                 transform.position = pre;
             }
             if (cur.z <= WallBottomz + radius || cur.z >= WallTopz - radius)
             {
                 Debug.Log("碰撞发生!");
-                deltaperv.z *= -1;
+                newV.z *= -1;
                 currentV.z *= -1;
                 transform.position = pre;
             }
