@@ -33,7 +33,8 @@ public struct Vector3
 
     public static float Distance(Vector3 a, Vector3 b)
     {
-        return MathF.Sqrt(Dot(a - b, a - b));
+        Vector3 d = a - b;
+        return MathF.Sqrt(Dot(d, d));
     }
 
     public static float Dot(Vector3 a, Vector3 b)
